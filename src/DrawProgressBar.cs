@@ -146,15 +146,15 @@ public class DrawProgressBar : MonoBehaviour {
 	
 	void OnGUI() 
 	{	
+		// Drawn before the bar, so the bar lies over it.
+		if(backgroundTexture != null)
+			GUI.DrawTexture(positionRectangle, backgroundTexture);
+
 		GUI.BeginGroup(barGUIGroupRect);
 		
 		GUI.DrawTexture(barRectWithinGroup, progressBarTexture);
 	
 		GUI.EndGroup();
-
-		// Drawn after the bar, so this texture lies over it.
-		if(backgroundTexture != null)
-			GUI.DrawTexture(positionRectangle, backgroundTexture);
 
 	}
 	

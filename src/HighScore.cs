@@ -102,9 +102,9 @@ public class HighScore : MonoBehaviour {
 		}
 		catch {
 			Debug.Log("No high score list found, creating default one instead");
-			// Any read or parse error falls back to the default list itself, not a copy, so later
-			// adds change it.
-			outputList = defaultHighScores;
+			// Any read or parse error falls back to a copy of the default list, so later adds
+			// leave it as it is.
+			outputList = new List<int>(defaultHighScores);
 		}
 		
 		return outputList;

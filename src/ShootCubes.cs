@@ -75,6 +75,7 @@ public class ShootCubes : MonoBehaviour {
 		if (Input.GetButtonDown ("Fire2")) {
 			autoFiring = !autoFiring; //Invert
 			autoFireLabel.SetActive (autoFiring);
+			CancelInvoke ("AutoFire");
 			AutoFire ();
 		}
 	}

@@ -32,6 +32,7 @@ public class StartCamera : MonoBehaviour {
 			Matrix4x4.Perspective(60, targetAspect, .3f, 1000),
 			5);
 		isMoving = true;
+		CancelInvoke ("StopMoving");
 		Invoke ("StopMoving", moveTime);
 	}
 

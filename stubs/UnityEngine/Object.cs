@@ -290,6 +290,11 @@ namespace UnityEngine
 			Host.invokes.Add(new Host.Invocation { owner = this, method = methodName, due = Host.now + time, repeat = repeatRate });
 		}
 
+		public void CancelInvoke(string methodName)
+		{
+			Host.invokes.RemoveAll(v => v.owner == this && v.method == methodName);
+		}
+
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			Coroutine coroutine = new Coroutine { owner = this, routine = routine, frame = Host.frame };

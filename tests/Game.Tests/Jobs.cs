@@ -55,6 +55,11 @@ public class Jobs : Play
 		Host.Frames(100);
 		Assert.Equal(4, Cubes().Length);
 		Assert.DoesNotContain("Auto Fire", Host.Labels());
+		Host.Tap(KeyCode.Mouse1);
+		Host.Tap(KeyCode.Mouse1);
+		Host.Tap(KeyCode.Mouse1);
+		Host.Frames(40);
+		Assert.Equal(7, Cubes().Length);
 	}
 
 	[Fact]
@@ -210,16 +215,16 @@ public class Jobs : Play
 	}
 
 	[Fact]
-	public void ProgressBarStartsAtThirtyPercentGrowsToItsProgressUnderItsBackground()
+	public void ProgressBarStartsAtThirtyPercentGrowsToItsProgressOverItsBackground()
 	{
 		DrawProgressBar bar = Bar(DrawProgressBar.GrowthDirection.LeftToRight);
-		AssertRect(Host.drawn[0].rect, 262, 392, 150, 80);
-		Assert.Equal(bar.progressBarTexture, Host.drawn[0].texture);
-		Assert.Equal(bar.backgroundTexture, Host.drawn[1].texture);
-		AssertRect(Host.drawn[1].rect, 256, 384, 512, 96);
+		Assert.Equal(bar.backgroundTexture, Host.drawn[0].texture);
+		AssertRect(Host.drawn[0].rect, 256, 384, 512, 96);
+		Assert.Equal(bar.progressBarTexture, Host.drawn[1].texture);
+		AssertRect(Host.drawn[1].rect, 262, 392, 150, 80);
 		bar.SetProgress(2);
 		Host.Frames(1);
-		AssertRect(Host.drawn[0].rect, 262, 392, 500, 80);
+		AssertRect(Host.drawn[1].rect, 262, 392, 500, 80);
 	}
 
 	internal static DrawProgressBar Bar(DrawProgressBar.GrowthDirection direction)

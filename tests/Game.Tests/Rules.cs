@@ -75,12 +75,12 @@ public class Rules : Play
 			bar.SetProgress(0.25f);
 		}
 		Host.Frames(1);
-		AssertRect(Host.drawn[0].rect, 637, 392, 125, 80);
-		AssertRect(Host.drawn[2].rect, 262, 452, 500, 20);
-		AssertRect(Host.drawn[4].rect, 262, 392, 500, 20);
+		AssertRect(Host.drawn[1].rect, 637, 392, 125, 80);
+		AssertRect(Host.drawn[3].rect, 262, 452, 500, 20);
+		AssertRect(Host.drawn[5].rect, 262, 392, 500, 20);
 		bars[0].SetProgress(-1);
 		Host.Frames(1);
-		Assert.Equal(0, Host.drawn[0].rect.width);
+		Assert.Equal(0, Host.drawn[1].rect.width);
 	}
 
 	[Fact]
@@ -144,7 +144,7 @@ public class Rules : Play
 		HighScore list = Jobs.Scores();
 		File.WriteAllText(Application.persistentDataPath + "/scores.xml", "<HighScoreList><HighScoreEntry score=\"5\"/><High");
 		list.Load();
-		Assert.Same(list.defaultHighScores, list.scores);
+		Assert.Equal(list.defaultHighScores, list.scores);
 		Assert.False(list.AddScore(5));
 		Assert.Equal(new[] { 30, 20, 10 }, list.scores);
 		list.scores = new List<int> { 7 };
